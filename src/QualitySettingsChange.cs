@@ -1,0 +1,26 @@
+using UnityEngine;
+#pragma warning disable 0168 // variable declared but not used.
+#pragma warning disable 0219 // variable assigned but not used.
+#pragma warning disable 0414 // private field assigned but not used.
+
+public class QualitySettingsChange : MonoBehaviour
+{
+    private void Start()
+    {
+        // A missing key reads as 0, so the first quality level applies until a value is saved.
+        QualitySettings.SetQualityLevel(PlayerPrefs.GetInt("QualityLevel"));
+    }
+
+    public void IncreaseQuality()
+    {
+        QualitySettings.IncreaseLevel(true);
+        // Stores 1 after raising and 0 after lowering; Start uses this value as a level index.
+        PlayerPrefs.SetInt("QualityLevel", 1);
+    }
+
+    public void DecreaseQuality()
+    {
+        QualitySettings.DecreaseLevel(true);
+        PlayerPrefs.SetInt("QualityLevel", 0);
+    }
+}
