@@ -81,6 +81,8 @@ public class GamePlayManager : MonoBehaviour {
 			AVHouseAdManager.Instance.GetXMLFromServer(true);
 			AVAdMobManager admobInit = AVAdMobManager.Instance;
 			GoogleAnalytics gogl = GoogleAnalytics.Instance;
+			HouseAdsTrackingServerInterface.Instance.Init();
+			HouseAdsTrackingServerInterface.Instance.StartPeriodicalDataSend();
 			StartCoroutine(CheckHouseAdsDownlaoded());
 		}
 		AVNotificationsManager.Instance.CancelNotifications ();
@@ -98,7 +100,7 @@ public class GamePlayManager : MonoBehaviour {
 		highestStackCombo = PlayerPrefs.GetInt("highestStackCombo");
 		pooledObjects.SpawnObjects();
 		platformStruct.allStackEffects = pooledObjects.allStackEffects.ToArray();
-		SetNewMaterial(0, true);
+		SetNewMaterial(PlayerPrefs.GetInt("savedMaterialID"), true);
 		SetUpBasePlatformColour();
 	}
 

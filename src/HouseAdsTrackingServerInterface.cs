@@ -10,7 +10,8 @@ public class HouseAdsTrackingServerInterface : Singleton<HouseAdsTrackingServerI
 	private const bool ServerDebug = false;
 	private const bool ServerDebugErrors = true;
 
-	private const string houseAdLogURL = "http://adlog.example:2095/";
+	// HOUSE_AD_LOG_URL points the log at another server, such as the stand-in in stubs/AdLogServer.
+	private static string houseAdLogURL => Environment.GetEnvironmentVariable("HOUSE_AD_LOG_URL") ?? "http://adlog.example:2095/";
 
 	private const string appID = "41";
 	

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+// The scene sets it on GamePlayManager; nothing calls it yet.
+public class AchievementHelper : MonoBehaviour {
+}
