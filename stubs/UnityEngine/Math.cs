@@ -37,6 +37,8 @@ namespace UnityEngine {
 		}
 
 		public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
+		public override bool Equals(object other) => other is Vector3 v && x == v.x && y == v.y && z == v.z;
+		public override int GetHashCode() => (x, y, z).GetHashCode();
 		public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
 	}
 

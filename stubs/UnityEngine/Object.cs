@@ -195,7 +195,7 @@ namespace UnityEngine {
 
 		public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
 
-		internal Component Clone() => (Component)MemberwiseClone();
+		internal virtual Component Clone() => (Component)MemberwiseClone();
 		internal virtual void OnCloned() {}
 		/// <summary>The engine's own work on this component in each frame.</summary>
 		internal virtual void Step() {}
@@ -233,9 +233,17 @@ namespace UnityEngine {
 			coroutines.Clear();
 		}
 
-		internal override void OnCloned() {
-			awoken = started = false;
-			coroutines = new List<Coroutine>();
+		/// <summary>A new instance with the serialized fields copied: public or [SerializeField].</summary>
+		internal override Component Clone() {
+			var copy = (MonoBehaviour)Activator.CreateInstance(GetType());
+			for (Type type = GetType(); type != typeof(MonoBehaviour); type = type.BaseType) {
+				foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
+					if (field.IsPublic || field.IsDefined(typeof(SerializeField))) {
+						field.SetValue(copy, field.GetValue(this));
+					}
+				}
+			}
+			return copy;
 		}
 
 		internal void Enable() {
