@@ -75,8 +75,9 @@ public class GamePlayManager : MonoBehaviour {
 	// ----------------------
 
 	void Start() {
-		// Runs only on the first load of the app session. It requests the house ad list and
-		// touches the AdMob and Analytics singletons so they exist before any ad is requested.
+		// Runs only on the first load of the app session. It requests the house ad list,
+		// touches the AdMob and Analytics singletons so they exist before any ad is requested,
+		// and starts the house ad tracker.
 		if(gameCounter == 0){
 			AVHouseAdManager.Instance.GetXMLFromServer(true);
 			AVAdMobManager admobInit = AVAdMobManager.Instance;

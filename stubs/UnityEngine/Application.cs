@@ -157,6 +157,7 @@ namespace UnityEngine {
 		public WWW(string url, WWWForm form) {
 			Task post = Post(url, form);
 			lock (inFlight) {
+				inFlight.RemoveAll(task => task.IsCompleted);
 				inFlight.Add(post);
 			}
 		}

@@ -8,8 +8,6 @@ namespace UnityEngine {
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 
 		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
-		public override string ToString() => $"({x:0.00}, {y:0.00})";
 	}
 
 	public struct Vector3 {
@@ -29,7 +27,6 @@ namespace UnityEngine {
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 		public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
 		public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-		public static Vector3 operator *(float d, Vector3 a) => a * d;
 
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) {
 			t = Mathf.Clamp01(t);
@@ -39,7 +36,6 @@ namespace UnityEngine {
 		public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 		public override bool Equals(object other) => other is Vector3 v && x == v.x && y == v.y && z == v.z;
 		public override int GetHashCode() => (x, y, z).GetHashCode();
-		public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
 	}
 
 	public struct Quaternion {
@@ -77,8 +73,6 @@ namespace UnityEngine {
 			t = Mathf.Clamp01(t);
 			return new Color(from.r + (to.r - from.r) * t, from.g + (to.g - from.g) * t, from.b + (to.b - from.b) * t, from.a + (to.a - from.a) * t);
 		}
-
-		public override string ToString() => $"RGBA({r:0.000}, {g:0.000}, {b:0.000}, {a:0.000})";
 	}
 
 	public struct Bounds {
@@ -108,9 +102,8 @@ namespace UnityEngine {
 	}
 
 	public static class Random {
-		static System.Random generator = new System.Random();
+		static readonly System.Random generator = new System.Random();
 
-		public static void InitState(int seed) => generator = new System.Random(seed);
 		public static float Range(float min, float max) => min + (float)generator.NextDouble() * (max - min);
 		/// <summary>The maximum is exclusive, as in the engine.</summary>
 		public static int Range(int min, int max) => max > min ? generator.Next(min, max) : min;
