@@ -25,9 +25,10 @@ public static class Program {
 	}
 
 	static bool Run(string[] words) {
-		int frames = 1;
-		switch (string.Join(" ", words.Length > 1 && int.TryParse(words[1], out _) ? words.Take(1) : words)) {
-			case "wait" when words.Length == 2 && int.TryParse(words[1], out frames): break;
+		int frames = 1, number = 0;
+		bool numbered = words.Length == 2 && int.TryParse(words[1], out number);
+		switch (numbered ? words[0] : string.Join(" ", words)) {
+			case "wait" when numbered: frames = number; break;
 			case "click": EngineHost.PressMouseButton(); break;
 			case "key A": EngineHost.PressKey(KeyCode.A); break;
 			case "key Q": EngineHost.PressKey(KeyCode.Q); break;
@@ -36,7 +37,7 @@ public static class Program {
 			case "pause": Press(null, () => Scene0.game.PauseGame(true)); break;
 			case "resume": Press(null, () => Scene0.game.PauseGame(false)); break;
 			case "restart": Press(Scene0.resetButton, () => Scene0.game.RestartGame()); break;
-			case "material" when words.Length == 2 && int.TryParse(words[1], out int id): Press(null, () => Scene0.game.SetNewMaterial(id)); break;
+			case "material" when numbered: Press(null, () => Scene0.game.SetNewMaterial(number)); break;
 			case "quality up": Press(Scene0.menu, () => Scene0.quality.IncreaseQuality()); break;
 			case "quality down": Press(Scene0.menu, () => Scene0.quality.DecreaseQuality()); break;
 			case "more games": Press(Scene0.menu, () => Scene0.links.GoToMoreGames()); break;
