@@ -199,11 +199,18 @@ namespace UnityEngine {
 		internal virtual void Step() {}
 
 		internal void RemapReferences(Dictionary<Object, Object> map) {
-			for (Type type = GetType(); type != typeof(Component); type = type.BaseType) {
+			foreach (FieldInfo field in FieldsBelow(typeof(Component))) {
+				if (field.GetValue(this) is Object value && map.TryGetValue(value, out Object copy)) {
+					field.SetValue(this, copy);
+				}
+			}
+		}
+
+		/// <summary>The instance fields that this object's class and its bases down to stop declare.</summary>
+		internal IEnumerable<FieldInfo> FieldsBelow(Type stop) {
+			for (Type type = GetType(); type != stop; type = type.BaseType) {
 				foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					if (field.GetValue(this) is Object value && map.TryGetValue(value, out Object copy)) {
-						field.SetValue(this, copy);
-					}
+					yield return field;
 				}
 			}
 		}
@@ -234,11 +241,9 @@ namespace UnityEngine {
 		/// <summary>A new instance with the serialized fields copied: public or [SerializeField].</summary>
 		internal override Component Clone() {
 			var copy = (MonoBehaviour)Activator.CreateInstance(GetType());
-			for (Type type = GetType(); type != typeof(MonoBehaviour); type = type.BaseType) {
-				foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					if (field.IsPublic || field.IsDefined(typeof(SerializeField))) {
-						field.SetValue(copy, field.GetValue(this));
-					}
+			foreach (FieldInfo field in FieldsBelow(typeof(MonoBehaviour))) {
+				if (field.IsPublic || field.IsDefined(typeof(SerializeField))) {
+					field.SetValue(copy, field.GetValue(this));
 				}
 			}
 			return copy;
