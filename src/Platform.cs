@@ -63,9 +63,10 @@ public class Platform : MonoBehaviour
     public void ActivatePlatform(Platform previousPlatform)
     {
         ID = previousPlatform.ID + 1;
+        // A renderer's bounds are empty while its object is inactive, so the height is read after activation.
+        gameObject.SetActive(true);
         platformHeight = gameObject.GetComponent<MeshRenderer>().bounds.size.y;
 
-        gameObject.SetActive(true);
         SmartActivationPlacement(previousPlatform.transform.position, previousPlatform.GetComponent<MeshRenderer>().bounds.extents.y);
 
         gameObject.GetComponent<BoxCollider>().center = GetComponent<MeshFilter>().mesh.bounds.center;
