@@ -15,7 +15,7 @@ public class HouseAdsTrackingServerInterface : Singleton<HouseAdsTrackingServerI
 
 	private const string appID = "41";
 	
-	private delegate void SendingDataResponce(bool success);
+	private delegate void SendingDataResponce(bool success, int sentCount);
 	
 	struct AdTrackingDataContainer {
 		public double time;
@@ -89,9 +89,10 @@ public class HouseAdsTrackingServerInterface : Singleton<HouseAdsTrackingServerI
 		}	
 	}
 	
-	void ImpressionsResponce(bool success) {
+	void ImpressionsResponce(bool success, int sentCount) {
 		if(success) {
-			impressionsData.Clear();
+			// Only the records that were sent go; those added while the post was in flight wait for the next one.
+			impressionsData.RemoveRange(0, sentCount);
 			sendingImpressionsAttempt=0;
 			sendingImpressionDataStatus=false;
 		} else {
@@ -107,9 +108,9 @@ public class HouseAdsTrackingServerInterface : Singleton<HouseAdsTrackingServerI
 		}
 	}
 	
-	void ClicksResponce(bool success) {
+	void ClicksResponce(bool success, int sentCount) {
 		if(success) {
-			clicksData.Clear();
+			clicksData.RemoveRange(0, sentCount);
 			sendingClicksAttempt=0;
 			sendingClickDataStatus=false;
 		} else {
@@ -139,11 +140,13 @@ public class HouseAdsTrackingServerInterface : Singleton<HouseAdsTrackingServerI
 			sendData.AddField("u[]", data.slotUpdated);
 		}
 		
+		int sentCount=dataList.Count;
 		WWW request=new WWW(url, sendData);
 		yield return request;
 		
 		// Any error text counts as failure and leads to a retry.
 		bool success=string.IsNullOrEmpty(request.error);
-		response(success);
+		request.Dispose();
+		response(success, sentCount);
 	}
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -50,6 +51,26 @@ public class HouseAdTrackingTests {
 		EngineHost.Quit();
 		Assert.Equal(8, server.Received.Count);
 		Assert.Equal(new[] { "house-slot-1" }, server.Received[7].form.GetValues("r[]"));
+	}
+
+	[Fact]
+	public void RecordsAddedWhileAPostIsInFlightAreSentWithTheNextPost() {
+		using var server = new LogServer(HttpStatusCode.OK);
+		TestScene.Launch();
+		Environment.SetEnvironmentVariable("HOUSE_AD_LOG_URL", server.url);
+		EngineHost.RunFrames(200);
+		Scene0.houseAd.ClickAd();
+		EngineHost.SendApplicationPause(true);
+		Scene0.houseAd.ActivateAd();
+		Scene0.houseAd.ClickAd();
+		RunUntil(() => server.Received.Count == 2);
+		Thread.Sleep(200);
+		EngineHost.RunFrames(10);
+
+		EngineHost.Quit();
+		Assert.Equal(4, server.Received.Count);
+		Assert.Equal(new[] { "/log/click", "/log/impression" }, server.Received.Skip(2).Select(r => r.path).OrderBy(p => p));
+		Assert.All(server.Received, r => Assert.Single(r.form.GetValues("r[]")));
 	}
 
 	static void RunUntil(Func<bool> done) {

@@ -146,7 +146,7 @@ namespace UnityEngine {
 	}
 
 	/// <summary>Posts the form as application/x-www-form-urlencoded. Any failure or non-2xx status sets error.</summary>
-	public class WWW {
+	public class WWW : IDisposable {
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		internal static readonly List<Task> inFlight = new List<Task>();
 		volatile bool done;
@@ -161,6 +161,9 @@ namespace UnityEngine {
 				inFlight.Add(post);
 			}
 		}
+
+		// The post's response is released when it ends, so there is nothing left to release here.
+		public void Dispose() {}
 
 		async Task Post(string url, WWWForm form) {
 			try {
