@@ -14,13 +14,13 @@ public class QualitySettingsChange : MonoBehaviour
     public void IncreaseQuality()
     {
         QualitySettings.IncreaseLevel(true);
-        // Stores 1 after raising and 0 after lowering; Start uses this value as a level index.
-        PlayerPrefs.SetInt("QualityLevel", 1);
+        // Stores the level reached, which Start applies at the next load.
+        PlayerPrefs.SetInt("QualityLevel", QualitySettings.GetQualityLevel());
     }
 
     public void DecreaseQuality()
     {
         QualitySettings.DecreaseLevel(true);
-        PlayerPrefs.SetInt("QualityLevel", 0);
+        PlayerPrefs.SetInt("QualityLevel", QualitySettings.GetQualityLevel());
     }
 }

@@ -143,15 +143,20 @@ public class ScreenshotTests {
 
 public class QualityTests {
 	[Fact]
-	public void SavedLevelAppliesAtStartAndTheButtonsSaveOneOrZero() {
+	public void SavedLevelAppliesAtStartAndTheButtonsSaveTheLevelReached() {
 		TestScene.Launch(() => PlayerPrefs.SetInt("QualityLevel", 2));
 		Assert.Equal(2, QualitySettings.GetQualityLevel());
 		Scene0.quality.IncreaseQuality();
-		Assert.Equal(3, QualitySettings.GetQualityLevel());
-		Assert.Equal(1, PlayerPrefs.GetInt("QualityLevel"));
+		Scene0.quality.IncreaseQuality();
+		Assert.Equal(4, QualitySettings.GetQualityLevel());
+		Assert.Equal(4, PlayerPrefs.GetInt("QualityLevel"));
 		Scene0.quality.DecreaseQuality();
-		Assert.Equal(2, QualitySettings.GetQualityLevel());
-		Assert.Equal(0, PlayerPrefs.GetInt("QualityLevel"));
+		Assert.Equal(3, PlayerPrefs.GetInt("QualityLevel"));
+
+		QualitySettings.SetQualityLevel(0);
+		Scene0.game.RestartGame();
+		EngineHost.RunFrames(2);
+		Assert.Equal(3, QualitySettings.GetQualityLevel());
 	}
 }
 
