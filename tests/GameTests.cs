@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1 to 9: the game itself, played through scene 0 as example/ builds it. A platform comes in
+// The game itself, played through scene 0 as example/ builds it. A platform comes in
 // six units out at 0.1 a frame.
 public class LaunchTests {
 	[Fact]

@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 11 to 18: the scene's helper components and the calls made for other code.
+// The scene's helper components and the calls made for other code.
 public class NotificationTests {
 	[Fact]
 	public void ActivePeriodicNotificationsAreSetAtStartAndOneADayAheadOnQuit() {

@@ -11,7 +11,7 @@ using System.Web;
 using UnityEngine;
 using Xunit;
 
-// Job 10: the house ad that the first load shows is logged and posted to a log server on this machine.
+// The house ad that the first load shows is logged and posted to a log server on this machine.
 public class HouseAdTrackingTests {
 	[Fact]
 	public void ImpressionReachesTheServerAfter120SecondsAndTheBufferIsCleared() {
